@@ -130,7 +130,7 @@ public class GameState : MonoBehaviour
         // default 20 applies.
         if(PlayerPrefs.GetFloat("timerRate") != 0)
             timerRate = PlayerPrefs.GetFloat("timerRate");
-        if(PlayerPrefs.GetString("haveAds") != null)
+        if(PlayerPrefs.GetString("haveAds") != "")
             haveAds = PlayerPrefs.GetString("haveAds");
     }
     void FixedUpdate()

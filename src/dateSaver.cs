@@ -19,9 +19,11 @@ public class dateSaver : MonoBehaviour
         dateSave newDate = new dateSave();
         dateSave oldDate = new dateSave();
 
-        // On a first launch the key is empty and oldDate may not parse, so the subtraction below
-        // depends on a save already existing.
+        // On a first launch the key is empty and oldDate is null: there is no offline time to
+        // subtract.
         oldDate = JsonUtility.FromJson<dateSave>(PlayerPrefs.GetString("dateSave"));
+        if (oldDate == null)
+            return;
 
         TimeSpan ts = Convert.ToDateTime(newDate.data) - Convert.ToDateTime(oldDate.data);
 

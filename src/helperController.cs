@@ -18,7 +18,10 @@ public class helperController : MonoBehaviour
         // Loads the main scene once the next-to-last page is shown, so the last entry is never
         // reached by this check.
         if (k > obj.Length - 2)
-            SceneManager.LoadScene("MainScene");
+        {
+            PlayerPrefs.SetString("start", "Уже играл");
+            SceneManager.LoadScene("Main");
+        }
 
     }
 
