@@ -11,6 +11,7 @@ Screen.currentResolution = new Resolution { width = 1920, height = 1080 };
 Scene scene = null;
 Dictionary<GameObject, (bool, string)> shown = new Dictionary<GameObject, (bool, string)>();
 SceneManager.LoadScene("Loading");
+(bool, string) state(GameObject o) => (o.activeSelf, o.GetComponent<Text>()?.text);
 string line = "";
 while (line != null && line != "quit")
 {
@@ -30,13 +31,13 @@ while (line != null && line != "quit")
         Console.WriteLine("scene: " + scene.name);
         shown.Clear();
         foreach (GameObject o in scene.objects)
-            shown[o] = (o.activeSelf, o.GetComponent<Text>()?.text);
+            shown[o] = state(o);
         scene.Send("Start");
         scene.Frame();
     }
     foreach (GameObject o in scene.objects)
     {
-        (bool on, string text) = (o.activeSelf, o.GetComponent<Text>()?.text);
+        (bool on, string text) = state(o);
         if (on != shown[o].Item1)
             Console.WriteLine(o.name + ": " + (on ? "on" : "off"));
         if (text != shown[o].Item2)

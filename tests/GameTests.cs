@@ -46,6 +46,11 @@ public class GameTests
         return find(scene, name).GetComponent<Text>().text;
     }
 
+    static bool[] shown(Scene scene, string prefix)
+    {
+        return scene.objects.Where(o => o.name.StartsWith(prefix)).Select(o => o.activeSelf).ToArray();
+    }
+
     static void press(Scene scene, string button)
     {
         scene.Send(button);
@@ -73,7 +78,7 @@ public class GameTests
     {
         Scene scene = load("StartScene");
         press(scene, "dalee");
-        Assert.Equal(new[] { false, true, false, false }, scene.objects.Skip(1).Select(o => o.activeSelf));
+        Assert.Equal(new[] { false, true, false, false }, shown(scene, "page"));
         press(scene, "dalee");
         Assert.Null(SceneManager.asked);
         Assert.Equal("", PlayerPrefs.GetString("start"));
@@ -368,10 +373,10 @@ public class GameTests
     {
         GameState.myArm.n = 2;
         Scene scene = load("Main");
-        Assert.Equal(new[] { false, false, true }, new[] { "outfit0", "outfit1", "outfit2" }.Select(n => find(scene, n).activeSelf));
+        Assert.Equal(new[] { false, false, true }, shown(scene, "outfit"));
         GameState.myArm.n = 1;
         press(scene, "checkArm");
-        Assert.Equal(new[] { false, true, false }, new[] { "outfit0", "outfit1", "outfit2" }.Select(n => find(scene, n).activeSelf));
+        Assert.Equal(new[] { false, true, false }, shown(scene, "outfit"));
     }
 
     [Fact]
@@ -379,9 +384,9 @@ public class GameTests
     {
         GameState.Player.Location = 1;
         Scene scene = load("Main");
-        Assert.Equal(new[] { false, true, false }, new[] { "location0", "location1", "location2" }.Select(n => find(scene, n).activeSelf));
+        Assert.Equal(new[] { false, true, false }, shown(scene, "location"));
         GameState.Player.Location = 2;
         press(scene, "changeLoc");
-        Assert.Equal(new[] { false, false, true }, new[] { "location0", "location1", "location2" }.Select(n => find(scene, n).activeSelf));
+        Assert.Equal(new[] { false, false, true }, shown(scene, "location"));
     }
 }
