@@ -14,16 +14,12 @@ public class DeathHandler : MonoBehaviour
         hero.SetActive(false);
         diePanel.SetActive(true);
 
-        GameState.Player = null;
         GameState.Player = new GameState.Hero();
         
-        GameState.myGun = null;
         GameState.myGun = new GameState.Gun("Помповый дробовик", 5, 2, 0, 0);
         
-        GameState.myBag = null;
         GameState.myBag = new GameState.Bag("Потёртая сумка", 2, 0);
         
-        GameState.myArm = null;
         GameState.myArm = new GameState.Outfit("Комбез", 0, 0, 0);
 
         PlayerPrefs.DeleteKey("iSave");

@@ -17,11 +17,10 @@ public class dateSaver : MonoBehaviour
     void Start()
     {
         dateSave newDate = new dateSave();
-        dateSave oldDate = new dateSave();
 
         // On a first launch the key is empty and oldDate is null: there is no offline time to
         // subtract.
-        oldDate = JsonUtility.FromJson<dateSave>(PlayerPrefs.GetString("dateSave"));
+        dateSave oldDate = JsonUtility.FromJson<dateSave>(PlayerPrefs.GetString("dateSave"));
         if (oldDate == null)
             return;
 

@@ -140,7 +140,6 @@ string[] reyENG = { "Viper raiders decided to make a walking mine out of the dog
     /// </summary>
     int r(int a, int b)
     {
-        int rand = Random.Range(a, b);
-        return rand;
+        return Random.Range(a, b);
     }
 }
