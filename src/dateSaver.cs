@@ -32,8 +32,8 @@ public class dateSaver : MonoBehaviour
         int seconds = ts.Seconds;
 
         // Example: 1 day 2 h 3 min 4 s gives 86400 + 7200 + 180 + 4 = 93784 seconds.
-        int secondss = days * 86400 + hours * 3600 + minutes * 60 + seconds;
-        GameState.Player.Timer -= secondss;
+        int offlineSeconds = days * 86400 + hours * 3600 + minutes * 60 + seconds;
+        GameState.Player.Timer -= offlineSeconds;
         // Clamped to 0 so long absences just make the reward ready rather than pushing the timer
         // deeply negative.
         if (GameState.Player.Timer < 0)

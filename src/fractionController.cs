@@ -49,8 +49,7 @@ public class fractionController : MonoBehaviour
             return "Братство стали";
         if (GameState.Player.ReyReputation > GameState.Player.NcrReputation && GameState.Player.ReyReputation > GameState.Player.BosReputation)
             return "Рейдеры";
-        // Unreachable for any pair of values because of the >= test above, but keeps the method
-        // returning.
+        // Reached when the Brotherhood and the raiders tie ahead of NCR.
         return "НКР";
     }
     void myFractionObj()
@@ -77,7 +76,7 @@ public class fractionController : MonoBehaviour
             GameState.Player.Timer -= Time.deltaTime;
         if (GameState.Player.Timer < 0)
             button.SetActive(true);
-        upload_();
+        clampReputation();
 
         // Pads seconds to two digits: 65.4 s shows as 1:05.
         if (GameState.Player.Timer % 60 >= 10)
@@ -97,9 +96,9 @@ public class fractionController : MonoBehaviour
 
     /// <summary>
     /// Clamps all reputations to 0..100 every frame, matching the slider range the thresholds in
-    /// getReward assume.
+    /// getReward assume, then refreshes the standing.
     /// </summary>
-    void upload_()
+    void clampReputation()
     {
         if (GameState.Player.NcrReputation < 0)
             GameState.Player.NcrReputation = 0;
